@@ -11,6 +11,8 @@ public partial class CollisionDetector : MonoBehaviour {
     public static bool resPawnBtn;
     float t;
     bool timer;
+    Vector3 spawnPos;
+    Vector3 rot;
     void Start()
     {
         timer = false;

@@ -196,6 +196,7 @@ public class GameScript : MonoBehaviour
         ControllsPanel.GetComponent<CanvasGroup>().blocksRaycasts = true;
         PausePanel.SetActive(false);
         ControllsPanel.SetActive(true);
+        AudioListener.pause = false;
         Time.timeScale = 1f;
     }
 

@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using UnityEngine.Advertisements;
 using System.Threading;
 
 /// <summary>
@@ -343,7 +344,7 @@ public class MenuScript : MonoBehaviour
     public void AddCoinsFunction()
     {
         print("Show Video Add and reward player");
-        playClickSound();
+        WatchVideoAddCash();
     }
 
     public void GarageFunction()
@@ -635,7 +636,27 @@ public class MenuScript : MonoBehaviour
     public void WatchVideoAddCash()
     {
         playClickSound();
+        var options = new ShowOptions();
+        options.resultCallback = VideoCashCallback;
+        if (Advertisement.IsReady("rewardedVideo"))
+        {
+            Advertisement.Show("rewardedVideo", options);
+        }
+    }
 
+    // Only a finished video pays; a skipped or failed one adds nothing.
+    void VideoCashCallback(ShowResult result)
+    {
+        if (result == ShowResult.Finished)
+        {
+            PlayerPrefs.SetInt("Cash", PlayerPrefs.GetInt("Cash") + 500);
+        }
+    }
+
+    // Invoked by SelectCarFunction: brings back the background that GarageFunction hid.
+    void PlayTransition()
+    {
+        BgPanel.SetActive(true);
     }
 
    /// <summary>
