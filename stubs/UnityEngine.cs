@@ -35,14 +35,9 @@ namespace UnityEngine
         public static void Destroy(Object obj)
         {
             GameObject gameObject = obj as GameObject;
-            Component component = obj as Component;
             if (gameObject != null)
             {
                 gameObject.Remove();
-            }
-            else if (component != null)
-            {
-                component.gameObject.components.Remove(component);
             }
         }
 
@@ -190,7 +185,6 @@ namespace UnityEngine
         public override string name
         {
             get { return gameObject.name; }
-            set { gameObject.name = value; }
         }
 
         public T GetComponent<T>()
