@@ -97,7 +97,7 @@ public static class Program
     static void Click(string target, string number)
     {
         string[] parts = target.Split('.');
-        Component script = SceneManager.ActiveObjects().SelectMany(o => o.GetComponents<Component>())
+        MonoBehaviour script = SceneManager.ActiveObjects().SelectMany(o => o.GetComponents<MonoBehaviour>())
             .FirstOrDefault(c => c.GetType().Name == parts[0]);
         if (script == null)
         {
@@ -113,14 +113,7 @@ public static class Program
         object[] args = method.GetParameters()
             .Select(p => number != null && p.ParameterType == typeof(int) ? int.Parse(number) : p.DefaultValue)
             .ToArray();
-        try
-        {
-            method.Invoke(script, args);
-        }
-        catch (TargetInvocationException e)
-        {
-            Console.WriteLine(e.InnerException.GetType().Name + ": " + e.InnerException.Message);
-        }
+        SceneManager.Call(script, method.Name, args);
     }
 
     /// <summary>

@@ -28,7 +28,7 @@ namespace UnityEngine
             GameObject copy = original.Copy(null, position - original.transform.position);
             copy.name = original.name + "(Clone)";
             copy.transform.rotation = rotation;
-            SceneManager.AwakeAll();
+            SceneManager.Wake(copy);
             return copy;
         }
 
