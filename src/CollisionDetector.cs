@@ -86,7 +86,7 @@ public partial class CollisionDetector : MonoBehaviour {
         {
             gameObject.GetComponent<Rigidbody>().isKinematic = true;
             GameObject.Find("Cinematic Camera System").transform.GetChild(0).transform.gameObject.SetActive(true);
-            GameObject.Find("Pivot").transform.GetChild(0).GetComponent<Camera>().enabled=true;
+            GameObject.Find("Pivot").transform.GetChild(0).GetComponent<Camera>().enabled=false;
             FindObjectOfType<GameScript>().Clear_Function();
             GameObject.Find("FireWorks").transform.GetChild(0).transform.gameObject.SetActive(true);
             GameObject.Find("FireWorks").transform.GetChild(1).transform.gameObject.SetActive(true);

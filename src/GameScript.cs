@@ -362,6 +362,7 @@ public class GameScript : MonoBehaviour
         {
             case ShowResult.Finished:
                 Time.timeScale = 1f;
+                AudioListener.pause = false;
                 FindObjectOfType<CollisionDetector>().Reset();
                 FailedPanel.SetActive(false);
                 ControllsPanel.SetActive(true);
@@ -376,8 +377,9 @@ public class GameScript : MonoBehaviour
             case ShowResult.Failed:
                 Debug.Log("I swear this has never happened to me before");
                 AdNotAvailPanel.SetActive(true);
-                // The "not available" panel closes itself after 2 seconds of scaled time.
-                Invoke("AdPanelOff", 2f);
+                // The "not available" panel closes itself after 2 real seconds: Invoke runs on
+                // scaled time, which the failed panel holds at 0.0001.
+                Invoke("AdPanelOff", 2f * Time.timeScale);
                 PlayerPrefs.SetInt("RewardWacthed", 2);
                 Debug.Log("I swear this has never happened to me before");
                 PlayerPrefs.SetInt("RewardWacthed", 2);

@@ -221,6 +221,7 @@ public class MenuScript : MonoBehaviour
         playClickSound();
         MenuPanel.SetActive(false);
         Levels1_5Panel.SetActive(true);
+        a = 0;
 
     }
     public void BuyCarFunction(){
@@ -354,12 +355,17 @@ public class MenuScript : MonoBehaviour
         playClickSound();
         GaragePanel.SetActive(true);
         MenuPanel.SetActive(false);
-        // Entering the garage always restarts browsing at the first car with carNum, CarSelected
-        // and the owned flag reset to match.
+        // Entering the garage always restarts browsing at the first car with carNum, counter,
+        // CarSelected, the owned flag, the price and the buttons reset to match.
         Gari = Instantiate(Cars[0], CarInstantiatePoint.transform.position, CarInstantiatePoint.transform.rotation);
 
         PlayerPrefs.SetInt("CarSelected", 0);
         carNum = 0;
+        counter = 0;
+        priceText.text = ("0").ToString();
+        selectCarBtn.transform.gameObject.SetActive(true);
+        buyCarBtn.transform.gameObject.SetActive(false);
+        Lockimage.SetActive(false);
        
         PlayerPrefs.SetInt(Cars[carNum].name, 1);
         mainCam.GetComponent<CameraBehaviour>().enabled = true;

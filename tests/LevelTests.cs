@@ -117,6 +117,7 @@ public class LevelTests : Game
         Assert.Null(Active("FailedPanel"));
         Assert.NotNull(Active("ControllsPanel"));
         Assert.Equal(1f, Time.timeScale);
+        Assert.False(AudioListener.pause);
         Assert.Equal(1, PlayerPrefs.GetInt("RewardWacthed"));
 
         Play(Failed + "click GameScript.ShowAd\nframes 130");

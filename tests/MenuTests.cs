@@ -32,6 +32,15 @@ public class MenuTests : Game
         Assert.Null(Active("BgPanel"));
         Assert.True(menu.mainCam.GetComponent<CameraBehaviour>().enabled);
         Assert.Equal(10f, menu.mainCam.transform.eulerAngles.y, 2);
+
+        Play(Menu + "click MenuScript.GarageFunction\nclick MenuScript.RightBtn\nclick MenuScript.back_OR_exit\nclick MenuScript.GarageFunction");
+        menu = Script<MenuScript>();
+        Assert.Equal("0", menu.priceText.text);
+        Assert.True(menu.selectCarBtn.gameObject.activeSelf);
+        Assert.False(menu.buyCarBtn.gameObject.activeSelf);
+        Assert.False(menu.Lockimage.activeSelf);
+        Play(Menu + "click MenuScript.GarageFunction\nclick MenuScript.RightBtn\nclick MenuScript.back_OR_exit\nclick MenuScript.GarageFunction\nclick MenuScript.RightBtn");
+        Assert.Equal("1500", Script<MenuScript>().priceText.text);
     }
 
     [Fact]
@@ -110,6 +119,10 @@ public class MenuTests : Game
         Assert.Null(Active("Levels6_10Panel"));
 
         Play(Menu + "click MenuScript.Play_Game\nclick MenuScript.left_for_levels\nclick MenuScript.right_for_levels");
+        Assert.NotNull(Active("Levels6_10Panel"));
+        Assert.Null(Active("Levels1_5Panel"));
+
+        Play(Menu + "click MenuScript.Play_Game\nclick MenuScript.right_for_levels\nclick MenuScript.right_for_levels\nclick MenuScript.back_OR_exit\nclick MenuScript.Play_Game\nclick MenuScript.right_for_levels");
         Assert.NotNull(Active("Levels6_10Panel"));
         Assert.Null(Active("Levels1_5Panel"));
     }
