@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class CollisionDetector : MonoBehaviour {
+public class CollisionDetector : MonoBehaviour {
 
     public GameObject InstNew;
     /// <summary>
@@ -73,8 +73,8 @@ public partial class CollisionDetector : MonoBehaviour {
         if (o.gameObject.tag == "Trigger")
         {
             resPawnBtn = true;
-            spawnPos = new Vector3(o.gameObject.transform.GetChild(0).transform.position.x, o.gameObject.transform.GetChild(0).transform.position.y, o.gameObject.transform.GetChild(0).transform.position.z);
-            rot = new Vector3(o.gameObject.transform.GetChild(0).transform.eulerAngles.x, o.gameObject.transform.GetChild(0).transform.eulerAngles.y, o.gameObject.transform.GetChild(0).transform.eulerAngles.z);
+            spawnPos = o.gameObject.transform.GetChild(0).transform.position;
+            rot = o.gameObject.transform.GetChild(0).transform.eulerAngles;
         }
         if (o.gameObject.name == "Failed")
         {

@@ -149,7 +149,7 @@ public class GameScript : MonoBehaviour
     void Update()
     {
         // Cash is re-read from PlayerPrefs every frame, so changes made elsewhere show at once.
-        cashText.text = string.Empty + PlayerPrefs.GetInt("Cash").ToString();
+        cashText.text = PlayerPrefs.GetInt("Cash").ToString();
 
         if (timeStart)
         {
@@ -212,7 +212,7 @@ public class GameScript : MonoBehaviour
         {
             PlayerPrefs.SetInt("Cash", PlayerPrefs.GetInt("Cash") + 175);
             print(" " + PlayerPrefs.GetInt("Cash"));
-            cashText.text = string.Empty + PlayerPrefs.GetInt("Cash").ToString();
+            cashText.text = PlayerPrefs.GetInt("Cash").ToString();
         }
 
 
@@ -220,7 +220,7 @@ public class GameScript : MonoBehaviour
         else
         {
             PlayerPrefs.SetInt("Cash", PlayerPrefs.GetInt("Cash") + 300);
-            cashText.text = string.Empty + PlayerPrefs.GetInt("Cash").ToString();
+            cashText.text = PlayerPrefs.GetInt("Cash").ToString();
         }
 
         print(PlayerPrefs.GetInt("Cash"));

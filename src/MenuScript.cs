@@ -134,7 +134,7 @@ public class MenuScript : MonoBehaviour
         PlayerPrefs.SetInt("LoadAdCallDB", 1);
         // The banner is requested here and hidden by each level_ method; an AdsCallerManager must
         // be in the scene or this line throws.
-        AdCallerScriptComboObj = FindObjectOfType(typeof(AdsCallerManager)) as AdsCallerManager;
+        AdCallerScriptComboObj = FindObjectOfType<AdsCallerManager>();
         AdCallerScriptComboObj.RequestBanner();
     }
 
@@ -143,7 +143,7 @@ public class MenuScript : MonoBehaviour
         
         // Cash is read from PlayerPrefs every frame, so changes made anywhere, including
         // BuyCarFunction, appear without any further call.
-        cashText.text = "" + PlayerPrefs.GetInt("Cash").ToString();
+        cashText.text = PlayerPrefs.GetInt("Cash").ToString();
 
     }
 
@@ -228,7 +228,7 @@ public class MenuScript : MonoBehaviour
         playClickSound();  
 		// The price comes from the text on screen, so it is whatever RightBtn or LeftBtn last
 		// wrote; if the text does not parse, price becomes 0.
-		int.TryParse(priceText.text.ToString(),out price);      
+		int.TryParse(priceText.text,out price);      
 		// Buying needs cash at least equal to the price; equal cash is allowed and leaves 0.
 		if(price > PlayerPrefs.GetInt("Cash"))
 			{
@@ -362,7 +362,7 @@ public class MenuScript : MonoBehaviour
         PlayerPrefs.SetInt("CarSelected", 0);
         carNum = 0;
         counter = 0;
-        priceText.text = ("0").ToString();
+        priceText.text = "0";
         selectCarBtn.transform.gameObject.SetActive(true);
         buyCarBtn.transform.gameObject.SetActive(false);
         Lockimage.SetActive(false);
@@ -452,29 +452,29 @@ public class MenuScript : MonoBehaviour
             if (counter == 0)
             {
                 print("Set Price");
-                priceText.text = ("0").ToString();
+                priceText.text = "0";
             }else if (counter == 1)
             {
                 print("Set Price");
-                priceText.text = ("1500").ToString();
+                priceText.text = "1500";
             }else if (counter == 2)
             {
                 print("Set Price");
-                priceText.text = ("2000").ToString();
+                priceText.text = "2000";
             }else if (counter == 3)
             {
                 print("Set Price");
-                priceText.text = ("2500").ToString();
+                priceText.text = "2500";
             }
             else if (counter == 4)
             {
                 print("Set Price");
-                priceText.text = ("3500").ToString();
+                priceText.text = "3500";
             }
             else if (counter == 5)
             {
                 print("Set Price");
-                priceText.text = ("12500").ToString();
+                priceText.text = "12500";
             }
 
         }
@@ -533,24 +533,24 @@ public class MenuScript : MonoBehaviour
         if (counter == 0)
         {
             print("Set Price");
-            priceText.text = ("0").ToString(); 
+            priceText.text = "0"; 
         }else if (counter == 1)
             {
                 print("Set Price");
-                priceText.text = ("1500").ToString();
+                priceText.text = "1500";
             }else if (counter == 2)
             {
                 print("Set Price");
-                priceText.text = ("2000").ToString();
+                priceText.text = "2000";
             }else if (counter == 3)
             {
                 print("Set Price");
-                priceText.text = ("2500").ToString();
+                priceText.text = "2500";
             }
             else if (counter == 4)
             {
                 print("Set Price");
-                priceText.text = ("3500").ToString();
+                priceText.text = "3500";
             }
         else if (counter == -1)
         {
@@ -623,7 +623,7 @@ public class MenuScript : MonoBehaviour
         else
         {
             print ("already rated");
-            alreadyRatedText.text = ("You have already rated this app. Enjoy your time").ToString();
+            alreadyRatedText.text = "You have already rated this app. Enjoy your time";
             
         }
     }
