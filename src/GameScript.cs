@@ -158,8 +158,7 @@ public class GameScript : MonoBehaviour
             totalTime -= Time.deltaTime;
             minute = Mathf.FloorToInt(totalTime / 60);
             seconds = Mathf.FloorToInt(totalTime % 60);
-            string niceTime = string.Format("{0:0}:{1:0}", minute, seconds);
-            timerText.text = niceTime;
+            timerText.text = string.Format("{0:0}:{1:0}", minute, seconds);
         }
 
 

@@ -421,11 +421,10 @@ public class MenuScript : MonoBehaviour
         // 1.
         if(carNum < Cars.Length -1)  {
             counter += 1;
-            // Advances carNum and takes the new index in one step; the car shown, its owned flag
-            // and CarSelected all follow this index.
-            int i = carNum += 1;
+            // The car shown, its owned flag and CarSelected all follow carNum.
+            carNum += 1;
             DestroyAllCars();
-            Gari = Instantiate(Cars[i], CarInstantiatePoint.transform.position, CarInstantiatePoint.transform.rotation);
+            Gari = Instantiate(Cars[carNum], CarInstantiatePoint.transform.position, CarInstantiatePoint.transform.rotation);
             // CarSelected moves by relative steps, so it matches carNum only because
             // GarageFunction resets both to 0 on entry.
             PlayerPrefs.SetInt("CarSelected", PlayerPrefs.GetInt("CarSelected") + 1);
@@ -493,9 +492,9 @@ public class MenuScript : MonoBehaviour
         // Only this branch moves carNum; at carNum 0 the first car is simply rebuilt and
         // CarSelected is pinned to 0.
         if(carNum > 0) {
-            int i = carNum -= 1;
+            carNum -= 1;
             DestroyAllCars();
-            Gari = Instantiate(Cars[i], CarInstantiatePoint.transform.position, CarInstantiatePoint.transform.rotation);
+            Gari = Instantiate(Cars[carNum], CarInstantiatePoint.transform.position, CarInstantiatePoint.transform.rotation);
             PlayerPrefs.SetInt("CarSelected", PlayerPrefs.GetInt("CarSelected") - 1);
 
             if (PlayerPrefs.GetInt(Cars[carNum].name) == 0)
