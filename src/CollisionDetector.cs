@@ -8,7 +8,7 @@ public class CollisionDetector : MonoBehaviour {
     /// it to enable the respawn button. It is static, so it outlives scene loads, and Start clears
     /// it for each new run.
     /// </summary>
-    public static bool resPawnBtn;
+    public static bool canRespawn;
     float t;
     bool timer;
     Vector3 spawnPos;
@@ -16,7 +16,7 @@ public class CollisionDetector : MonoBehaviour {
     void Start()
     {
         timer = false;
-        resPawnBtn = false;
+        canRespawn = false;
 
     }
 
@@ -67,22 +67,22 @@ public class CollisionDetector : MonoBehaviour {
     /// The checkpoint pose comes from the trigger's first child, so every "Trigger" object needs at
     /// least one child. Reset later restores this pose.
     /// </summary>
-    void OnTriggerEnter(Collider o)
+    void OnTriggerEnter(Collider other)
     {
-        print(" name "+o.gameObject.tag);
-        if (o.gameObject.tag == "Trigger")
+        print(" name "+other.gameObject.tag);
+        if (other.gameObject.tag == "Trigger")
         {
-            resPawnBtn = true;
-            spawnPos = o.gameObject.transform.GetChild(0).transform.position;
-            rot = o.gameObject.transform.GetChild(0).transform.eulerAngles;
+            canRespawn = true;
+            spawnPos = other.gameObject.transform.GetChild(0).transform.position;
+            rot = other.gameObject.transform.GetChild(0).transform.eulerAngles;
         }
-        if (o.gameObject.name == "Failed")
+        if (other.gameObject.name == "Failed")
         {
             FindObjectOfType<GameScript>().Failed_Function();
         }
         // Making the Rigidbody kinematic freezes the car in place while the cinematic camera and
         // the first four FireWorks children play.
-        if(o.gameObject.name == "Finish")
+        if(other.gameObject.name == "Finish")
         {
             gameObject.GetComponent<Rigidbody>().isKinematic = true;
             GameObject.Find("Cinematic Camera System").transform.GetChild(0).transform.gameObject.SetActive(true);

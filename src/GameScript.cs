@@ -262,7 +262,7 @@ public class GameScript : MonoBehaviour
     /// </summary>
     public void Failed_Function()
     {
-        if (CollisionDetector.resPawnBtn == false)
+        if (CollisionDetector.canRespawn == false)
         {
             RespawnBtn.interactable = false;
         }
@@ -340,7 +340,7 @@ public class GameScript : MonoBehaviour
     public void ShowAd(string zone = "rewardedVideo")
     {
         var options = new ShowOptions();
-        options.resultCallback = AdCallbackhandler;
+        options.resultCallback = AdCallbackHandler;
         if (Advertisement.IsReady(zone))
         {
             Advertisement.Show(zone,options);
@@ -355,7 +355,7 @@ public class GameScript : MonoBehaviour
     /// A finished ad restores the car at the checkpoint right here. Skipped and failed results only
     /// record 2.
     /// </summary>
-    void AdCallbackhandler(ShowResult result)
+    void AdCallbackHandler(ShowResult result)
     {
         switch (result)
         {

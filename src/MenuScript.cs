@@ -57,7 +57,7 @@ public class MenuScript : MonoBehaviour
     int counter = 0;
     public GameObject Lockimage;
     public static GameObject Gari;
-    int c;int  a;
+    int c;int  levelPage;
 
     public Button LowQualityBtn;
     public Button MediumQualityBtn;
@@ -221,7 +221,7 @@ public class MenuScript : MonoBehaviour
         playClickSound();
         MenuPanel.SetActive(false);
         Levels1_5Panel.SetActive(true);
-        a = 0;
+        levelPage = 0;
 
     }
     public void BuyCarFunction(){
@@ -796,49 +796,49 @@ public class MenuScript : MonoBehaviour
         AdCallerScriptComboObj.HideBanner();
     }
     /// <summary>
-    /// a is the index of the level page: 0 for levels 1 to 5, 1 for 6 to 10, 2 for 11 to 15.
-    /// Pressing past the last page clamps it to 2 and leaves the panels as they are.
+    /// levelPage is the index of the level page: 0 for levels 1 to 5, 1 for 6 to 10, 2 for 11 to
+    /// 15. Pressing past the last page clamps it to 2 and leaves the panels as they are.
     /// </summary>
     public void right_for_levels()
     {
         playClickSound();
-        a++;
-        print("A is "+ a);
-        if(a==1)
+        levelPage++;
+        print("A is "+ levelPage);
+        if(levelPage==1)
         {
-            print("A is " + a);
+            print("A is " + levelPage);
             Levels1_5Panel.SetActive(false);
             Levels6_10Panel.SetActive(true);
             Levels11_15Panel.SetActive(false);
-        }else if(a == 2)
+        }else if(levelPage == 2)
         {
-            print("A is " + a);
+            print("A is " + levelPage);
             Levels1_5Panel.SetActive(false);
             Levels6_10Panel.SetActive(false);
             Levels11_15Panel.SetActive(true);
         }
         else
         {
-            a = 2;
-            print("A is " + a);
+            levelPage = 2;
+            print("A is " + levelPage);
         }
     }
 
     /// <summary>
-    /// Mirror of right_for_levels; going below the first page clamps a to 0 without changing
-    /// panels.
+    /// Mirror of right_for_levels; going below the first page clamps levelPage to 0 without
+    /// changing panels.
     /// </summary>
     public void left_for_levels()
     {
         playClickSound();
-        a--;
-        if (a == 1)
+        levelPage--;
+        if (levelPage == 1)
         {
             Levels1_5Panel.SetActive(false);
             Levels6_10Panel.SetActive(true);
             Levels11_15Panel.SetActive(false);
         }
-        else if(a == 0)
+        else if(levelPage == 0)
         {
             Levels1_5Panel.SetActive(true);
             Levels6_10Panel.SetActive(false);
@@ -846,10 +846,10 @@ public class MenuScript : MonoBehaviour
         }
         else
         {
-            a = 0;
+            levelPage = 0;
         }
     }
-    void SceneIsLOading()
+    void SceneIsLoading()
     {
         Application.LoadLevelAsync(1);
     }
